@@ -1,0 +1,22 @@
+/*
+ * Spawns an explosion at z -1 at any collider entering this trigger, then removes it one second
+ * later.
+ */
+using UnityEngine;
+
+public class terrainCollision : MonoBehaviour
+{
+    public GameObject explosionPrefab;
+
+    void OnTriggerEnter2D(Collider2D other)
+    {        
+        Quaternion spawnRotation = Quaternion.identity;        
+        Vector3 spawnPositon = other.transform.position;
+        spawnPositon.z = -1;
+
+        GameObject tempExplosion;
+        tempExplosion = (GameObject)Instantiate(explosionPrefab, spawnPositon, spawnRotation);
+        Destroy(tempExplosion, 1);
+        return;
+    }
+}
