@@ -75,8 +75,9 @@ namespace UnityEngine
                     float near = (box.Min[i] - origin[i]) / d[i], far = (box.Max[i] - origin[i]) / d[i];
                     if (d[i] == 0)
                     {
-                        near = origin[i] < box.Min[i] || origin[i] > box.Max[i] ? float.PositiveInfinity : float.NegativeInfinity;
-                        far = -near;
+                        bool outside = origin[i] < box.Min[i] || origin[i] > box.Max[i];
+                        near = outside ? float.PositiveInfinity : float.NegativeInfinity;
+                        far = float.PositiveInfinity;
                     }
                     if (Math.Min(near, far) > enter)
                     {
