@@ -563,7 +563,7 @@ public class Init : MonoBehaviour
     {
         float playerX = Player.transform.position.x;
 
-        Mathf.Clamp(playerX, -19, 19);
+        playerX = Mathf.Clamp(playerX, -19, 19);
 
         if (maxJeepCount == 3 && !hasInitializedPowerUps)
         {
@@ -571,7 +571,7 @@ public class Init : MonoBehaviour
             RaycastHit2D spawnHit =
                     Physics2D.Raycast(new Vector3(playerX, 0, 0),
                                new Vector3(0, -1, 0),
-                               (1 << terrainLayer)
+                               10, (1 << terrainLayer)
                            );
 
             float spawnY = spawnHit.point.y;
