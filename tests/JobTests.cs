@@ -184,6 +184,9 @@ public class JobTests
         float x = helicopter.position.x;
         Host.Wait(1);
         Assert.Equal(2, Mathf.Abs(helicopter.position.x - x), 1);
+        Assert.NotEqual(Quaternion.identity.w, helicopter.GetChild(0).rotation.w);
+        Vector3 bird = Scenes.Named("bird").transform.position;
+        Assert.Equal((-2, 7), ((int)System.Math.Round(bird.x), (int)System.Math.Round(bird.y)));
         Host.Wait(4);
         Assert.Equal(2, All("jeep").Length);
     }
