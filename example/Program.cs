@@ -3,7 +3,7 @@
  * player's commands, one a line, from standard input until its end:
  *   wait S             the game runs S seconds (60 frames a second)
  *   tap OBJECT METHOD  a button press: METHOD is called on the scripts of the named object
- *   open OBJECT        a button that opens a panel
+ *   open OBJECT        a button that opens a panel (the named object)
  *   drag X Y           the finger down, or moving, to screen point X, Y
  *   release            the finger lifted
  *   key NAME           a key pressed for one frame (Escape is the phone's back key)
@@ -46,7 +46,7 @@ public static class Host
             {
                 case "wait 2": Wait(Number(words[1])); return "";
                 case "tap 3": Tap(words[1], words[2]); return "";
-                case "open 2": Scenes.Named(words[1]).SetActive(true); return "";
+                case "open 2": Open(words[1]); return "";
                 case "drag 3": Drag(Number(words[1]), Number(words[2])); return "";
                 case "release 1": Release(); return "";
                 case "key 2": Key(Enum.Parse<KeyCode>(words[1])); return "";
@@ -69,7 +69,18 @@ public static class Host
         }
     }
 
-    public static void Tap(string objectName, string method) => Scenes.Named(objectName).SendMessage(method);
+    // A button's press and the frame it falls in.
+    public static void Tap(string objectName, string method)
+    {
+        Scenes.Named(objectName).SendMessage(method);
+        Engine.Frame();
+    }
+
+    public static void Open(string objectName)
+    {
+        Scenes.Named(objectName).SetActive(true);
+        Engine.Frame();
+    }
 
     // The finger goes down where it is first dragged: the drag handler there (on the UI object
     // under it, or its nearest parent with one) gets OnDrag for each move, 20 pixels a frame at

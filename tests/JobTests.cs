@@ -99,8 +99,7 @@ public class JobTests
     public void PlaneSelectKeepsTheLastUnlockedPlaneAndTheGameFliesIt()
     {
         Begin(1, ("maxLevel", 5));
-        Host.Run("open planes");
-        Host.Wait(0.1f);
+        Host.Open("planes");
         Host.Tap("planes", "next");
         Assert.True(Active("back"));
         Host.Tap("planes", "next");
@@ -119,8 +118,7 @@ public class JobTests
     public void ControlLayoutIsStoredShownAgainAndPlacesTheGameControls()
     {
         Begin(1);
-        Host.Run("open layout");
-        Host.Wait(0.1f);
+        Host.Open("layout");
         Host.Drag(1100, 150);
         Host.Drag(900, 500);
         Host.Release();
@@ -130,8 +128,7 @@ public class JobTests
         Host.Tap("layout", "done");
         Host.Wait(0.1f);
         Assert.Equal(1, PlayerPrefs.GetInt("HasConfigured"));
-        Host.Run("open layout");
-        Host.Wait(0.1f);
+        Host.Open("layout");
         Assert.Equal(new Vector2(900, 500), (Vector2)Scenes.Named("layoutBomb").transform.position);
         Assert.Equal(new Vector2(300, 250), (Vector2)Scenes.Named("layoutJoystick").transform.position);
         Host.Tap("levels", "play");
@@ -298,7 +295,6 @@ public class JobTests
     public void AdAfterThreeHundredSecondsRestartsTheLevelThenTheGameIsOver()
     {
         Play(4);
-        Host.Tap("master", "dropBomb");
         Crash(3);
         Host.Wait(300);
         Host.Tap("master", "watchAd");

@@ -14,8 +14,7 @@ public class RuleTests
     public void PlanesUnlockAboveTheirMaxLevel(int maxLevel, int plane, bool unlocked)
     {
         Begin(1, ("maxLevel", maxLevel));
-        Host.Run("open planes");
-        Host.Wait(0.1f);
+        Host.Open("planes");
         for (int i = 0; i < plane; i++)
         {
             Host.Tap("planes", "next");
