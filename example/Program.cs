@@ -63,7 +63,7 @@ public static class Host
 
     public static void Wait(float seconds)
     {
-        for (int i = 0; i < Math.Round(seconds * 60); i++)
+        for (int i = 0; i < Math.Round(seconds / Engine.frameTime); i++)
         {
             Engine.Frame();
         }

@@ -649,7 +649,7 @@ public class Init : MonoBehaviour
             shockWaveInProgress = false;
         }
 
-        shockwaveTimer--;
+        shockwaveTimer -= Time.deltaTime;
 
     }
 

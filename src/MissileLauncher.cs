@@ -93,6 +93,9 @@ public class MissileLauncher : MonoBehaviour {
 
 	void OnTriggerEnter2D(){
 	
+		if (isDead) {
+			return;
+		}
 		isDead = true;
 		master.GetComponent<Init> ().launcherWarning.SetActive (false);
 		master.GetComponent<Init> ().scoreCount += 5;

@@ -19,7 +19,7 @@ public class Mover : MonoBehaviour {
 			Vector3 position = transform.position;
 
 			float vel = target.GetComponent<Rigidbody2D> ().velocity.x;
-			position.x = Mathf.Lerp (position.x, (target.transform.position.x+vel)/factor, Time.smoothDeltaTime);
+			position.x = Mathf.Lerp (position.x, (target.transform.position.x+vel)/factor, Time.fixedDeltaTime);
 			transform.position = position;
 		}
 

@@ -11,7 +11,9 @@ public class enemyTankCollision : MonoBehaviour {
 	private bool isDestroyed;
 
 	void OnTriggerEnter2D(){
-		isDestroyed = true;
+		if (!isDead) {
+			isDestroyed = true;
+		}
 		isDead = true;
 	}
 

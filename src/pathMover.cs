@@ -39,7 +39,7 @@ public class pathMover : MonoBehaviour {
 				transform.up = Vector3.Lerp (transform.up, avgNormal, 0.1f);
 
 				transform.position = new Vector3 (avgPoint.x, avgPoint.y, transform.position.z) + transform.up * offsetY;
-				transform.position += transform.localScale.x * transform.right.normalized * Time.smoothDeltaTime * speed;
+				transform.position += transform.localScale.x * transform.right.normalized * Time.fixedDeltaTime * speed;
 
 
 				speed = speed - deAcceleration;

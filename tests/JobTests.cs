@@ -19,6 +19,7 @@ public class JobTests
             PlayerPrefs.SetInt(key, value);
         }
         Time.timeScale = 1;
+        Engine.frameTime = 1 / 60f;
         Input.mouseHeld = false;
         Random.InitState(1);
         Scenes.Load(scene);
@@ -189,6 +190,21 @@ public class JobTests
     }
 
     [Fact]
+    public void EnemiesAndTheCameraKeepTheirSpeedAtThirtyFramesASecond()
+    {
+        float[] Run(float frameTime)
+        {
+            Play(3);
+            Engine.frameTime = frameTime;
+            Host.Wait(2);
+            return new[] { All("jeep")[0].transform.position.x, Camera.main.transform.position.x };
+        }
+        float[] sixty = Run(1 / 60f), thirty = Run(1 / 30f);
+        Assert.Equal(sixty[0], thirty[0], 0.1f);
+        Assert.Equal(sixty[1], thirty[1], 0.1f);
+    }
+
+    [Fact]
     public void CannonFiresAtThePlaneInRangeAndLaunchersFireHomingMissiles()
     {
         Play(4);
@@ -218,16 +234,36 @@ public class JobTests
     }
 
     [Fact]
+    public void TankHitAgainWhileItBurnsScoresOnce()
+    {
+        Play(5);
+        Host.Wait(5);
+        Transform tank = All("tank2")[0].transform;
+        Plane.GetComponent<Movement>().rotation = -90;
+        Plane.transform.rotation = Quaternion.Euler(new Vector3(0, 0, -90));
+        Plane.transform.position = tank.position + new Vector3(tank.localScale.x / 2, 1.2f, 0);
+        Host.Tap("master", "dropBomb");
+        Host.Wait(0.27f);
+        Host.Tap("master", "dropBomb");
+        Host.Wait(1.5f);
+        Assert.Equal(4, Master.scoreCount);
+    }
+
+    [Fact]
     public void ShockWaveUsesAChargeAndDestroysWhatItTouches()
     {
-        Play(1);
+        Play(1, ("currentPlane", 1));
         Host.Wait(3);
         GameObject jeep = All("jeep")[0];
         Host.Tap("master", "shockwave");
+        Host.Wait(0.5f);
+        Host.Tap("master", "shockwave");
+        Assert.Equal("1", Text("shockWaveCount"));
         Host.Wait(2);
-        Assert.Equal("0", Text("shockWaveCount"));
         Assert.True(jeep == null);
         Assert.Equal(1, Master.scoreCount);
+        Host.Tap("master", "shockwave");
+        Assert.Equal("0", Text("shockWaveCount"));
     }
 
     [Fact]

@@ -181,9 +181,12 @@ namespace UnityEngine
         }
     }
 
-    // For the host: scenes, loading and the frame loop, 60 frames a second.
+    // For the host: scenes, loading and the frame loop, 60 frames a second unless the host sets
+    // frameTime; the fixed step runs as often as the game time passed calls for.
     public static class Engine
     {
+        public static float frameTime = 1 / 60f;
+        static float fixedTimeOwed;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(GameObject target, float at)> dying = new List<(GameObject, float)>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
@@ -213,20 +216,22 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.deltaTime = Time.smoothDeltaTime = Time.timeScale / 60;
+            Time.deltaTime = Time.smoothDeltaTime = Time.timeScale * frameTime;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += 1 / 60f;
+            Time.unscaledTime += frameTime;
             List<MonoBehaviour> live = Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour b in live.Where(b => !b.started && b.gameObject.activeInHierarchy))
             {
                 b.started = true;
                 Call(b, "Start");
             }
-            if (Time.timeScale != 0)
+            for (fixedTimeOwed += Time.deltaTime; fixedTimeOwed >= Time.fixedDeltaTime; fixedTimeOwed -= Time.fixedDeltaTime)
             {
+                Time.deltaTime = Time.fixedDeltaTime;
                 Each(live, "FixedUpdate");
                 Physics2D.Step();
             }
+            Time.deltaTime = Time.smoothDeltaTime;
             Each(live, "Update");
             foreach (var d in dying.Where(d => d.at <= Time.time).ToList())
             {
