@@ -216,8 +216,9 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.deltaTime = Time.smoothDeltaTime = Time.timeScale * frameTime;
-            Time.time += Time.deltaTime;
+            float frame = Time.timeScale * frameTime;
+            Time.deltaTime = frame;
+            Time.time += frame;
             Time.unscaledTime += frameTime;
             List<MonoBehaviour> live = Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour b in live.Where(b => !b.started && b.gameObject.activeInHierarchy))
@@ -225,13 +226,13 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start");
             }
-            for (fixedTimeOwed += Time.deltaTime; fixedTimeOwed >= Time.fixedDeltaTime; fixedTimeOwed -= Time.fixedDeltaTime)
+            for (fixedTimeOwed += frame; fixedTimeOwed >= Time.fixedDeltaTime; fixedTimeOwed -= Time.fixedDeltaTime)
             {
                 Time.deltaTime = Time.fixedDeltaTime;
                 Each(live, "FixedUpdate");
                 Physics2D.Step();
             }
-            Time.deltaTime = Time.smoothDeltaTime;
+            Time.deltaTime = frame;
             Each(live, "Update");
             foreach (var d in dying.Where(d => d.at <= Time.time).ToList())
             {

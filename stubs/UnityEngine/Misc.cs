@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
-        public static float smoothDeltaTime { get; internal set; }
         public static float fixedDeltaTime = 1 / 60f;
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
