@@ -43,6 +43,14 @@ public class JobTests
         Host.Drag(200 + dx, 200 + dy);
     }
 
+    // The plane put at a place, turned to the angle and set to hold it.
+    internal static void Place(Vector3 position, float angle)
+    {
+        Plane.GetComponent<Movement>().rotation = angle;
+        Plane.transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
+        Plane.transform.position = position;
+    }
+
     // Dives through the ground and climbs back through it, once a hit.
     internal static void Crash(int hits)
     {
@@ -239,9 +247,7 @@ public class JobTests
         Play(5);
         Host.Wait(5);
         Transform tank = All("tank2")[0].transform;
-        Plane.GetComponent<Movement>().rotation = -90;
-        Plane.transform.rotation = Quaternion.Euler(new Vector3(0, 0, -90));
-        Plane.transform.position = tank.position + new Vector3(tank.localScale.x / 2, 1.2f, 0);
+        Place(tank.position + new Vector3(tank.localScale.x / 2, 1.2f, 0), -90);
         Host.Tap("master", "dropBomb");
         Host.Wait(0.27f);
         Host.Tap("master", "dropBomb");

@@ -57,9 +57,7 @@ public class RuleTests
         Play(2);
         Host.Wait(1);
         Transform tank = All("tank1")[0].transform;
-        Plane.GetComponent<Movement>().rotation = 90;
-        Plane.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 90));
-        Plane.transform.position = tank.position + new Vector3(3 * tank.localScale.x, 0.2f, 0);
+        Place(tank.position + new Vector3(3 * tank.localScale.x, 0.2f, 0), 90);
         Host.Wait(0.1f);
         Vector2 velocity = Assert.Single(All("bullet")).GetComponent<Rigidbody2D>().velocity;
         Assert.True(velocity.x * tank.localScale.x > 0);
