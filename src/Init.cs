@@ -419,11 +419,11 @@ public class Init : MonoBehaviour
 
             Vector3 spawnPoint = new Vector3(rayPositions[j], hit.point.y + 0.6f, 0);
 
-            int num = (int)Mathf.Lerp(1, 4, currentLevel / 20.0f);
+            int missileCount = (int)Mathf.Lerp(1, 4, currentLevel / 20.0f);
 
             GameObject launcher = Instantiate(enemies[LAUNCHER], spawnPoint, Quaternion.identity);
 
-            launcher.GetComponent<MissileLauncher>().numMissiles = num;
+            launcher.GetComponent<MissileLauncher>().numMissiles = missileCount;
             launcher.GetComponent<MissileLauncher>().player = Player;
         }
 

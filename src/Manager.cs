@@ -40,24 +40,24 @@ public class Manager : MonoBehaviour {
 	
 		currentPlane++;
 
-		bool flag = true;
+		bool isLocked = true;
 
 		if (currentPlane == 0) {
 			actualPlane = currentPlane;
-			flag = false;
+			isLocked = false;
 		} else if (currentPlane == 1 && highestLevel > 4) {
 			actualPlane = currentPlane;
-			flag = false;
+			isLocked = false;
 		}
 
 		if (currentPlane == 2 && highestLevel > 9 ){
 			actualPlane = currentPlane;
-			flag = false;
+			isLocked = false;
 		}
 
 		if(currentPlane == 3 && highestLevel > 14 ){
 			actualPlane = currentPlane;
-			flag = false;
+			isLocked = false;
 		}
 
 		GetComponent<AudioSource> ().Play ();
@@ -66,7 +66,7 @@ public class Manager : MonoBehaviour {
 	
 		target.GetComponent<Image> ().sprite = planes [currentPlane];
 		targetLevelText.GetComponent<Image> ().sprite = levelText [Mathf.Clamp(currentPlane-1,0,2)];
-		if (flag) {
+		if (isLocked) {
 			targetLevelText.GetComponent<Image> ().color = new Color (1,1,1,1);
 			backButton.SetActive (false);
 		}
@@ -82,24 +82,24 @@ public class Manager : MonoBehaviour {
 
 		currentPlane--;
 
-		bool flag = true;
+		bool isLocked = true;
 
 		if (currentPlane == 0) {
 			actualPlane = currentPlane;
-			flag = false;
+			isLocked = false;
 		} else if (currentPlane == 1 &&  highestLevel > 4 ) {
 			actualPlane = currentPlane;
-			flag = false;
+			isLocked = false;
 		}
 
 		if (currentPlane == 2 && highestLevel > 9){
 			actualPlane = currentPlane;
-			flag = false;
+			isLocked = false;
 		}
 
 		if(currentPlane == 3 && highestLevel > 14 ){
 			actualPlane = currentPlane;
-			flag = false;
+			isLocked = false;
 		}
 
 
@@ -110,7 +110,7 @@ public class Manager : MonoBehaviour {
 		target.GetComponent<Image> ().sprite = planes[currentPlane];
 		targetLevelText.GetComponent<Image> ().sprite = levelText [Mathf.Clamp(currentPlane-1,0,2)];
 
-		if (flag) {
+		if (isLocked) {
 			targetLevelText.GetComponent<Image> ().color = new Color (1,1,1,1);
 			backButton.SetActive (false);
 		}

@@ -8,18 +8,18 @@ public class VirtualJoystick : MonoBehaviour, IDragHandler, IPointerUpHandler, I
 	private Image joystickImg;
 	private Vector2 inputVector;
 
-	private bool flag;
+	private bool isDragging;
 
 	void Start(){
 		
-		flag = false;
+		isDragging = false;
 		bgImg = GetComponent<Image> ();
 		joystickImg = transform.GetChild (0).GetComponent<Image> ();
 	}
 
 	public virtual void OnDrag (PointerEventData ped) {
 
-		flag = true;
+		isDragging = true;
 	
 		Vector2 pos;
 
@@ -44,7 +44,7 @@ public class VirtualJoystick : MonoBehaviour, IDragHandler, IPointerUpHandler, I
 
 	public virtual void OnPointerUp(PointerEventData ped){
 
-		flag = false;
+		isDragging = false;
 
 		inputVector =  Vector2.zero;
 		joystickImg.rectTransform.anchoredPosition = Vector2.zero;
@@ -56,7 +56,7 @@ public class VirtualJoystick : MonoBehaviour, IDragHandler, IPointerUpHandler, I
 
 		float rot = Mathf.Rad2Deg*Mathf.Atan2(inputVector.y, inputVector.x);
 
-		if (flag == true)
+		if (isDragging == true)
 			return rot;
 		else
 			return 400f;
