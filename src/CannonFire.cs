@@ -25,7 +25,7 @@ public class CannonFire : MonoBehaviour
         if (coolDownTimer <= 0 && toPlayer.magnitude < range)
         {
             GetComponent<AudioSource>().Play();
-            GameObject tempShell = (GameObject)Instantiate(shellPrefab, transform.position, Quaternion.identity);
+            GameObject tempShell = Instantiate(shellPrefab, transform.position, Quaternion.identity);
             tempShell.GetComponent<Rigidbody2D>().velocity = toPlayer.normalized * shellSpeed;
             Destroy(tempShell, 5);
             coolDownTimer = fireDelay;

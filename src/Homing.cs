@@ -53,7 +53,7 @@ public class Homing : MonoBehaviour {
     void OnTriggerEnter2D()
     {
         isDead = true;
-        GameObject g = (GameObject)Instantiate(expsmall, transform.position, Quaternion.identity);
+        GameObject g = Instantiate(expsmall, transform.position, Quaternion.identity);
         Destroy(g, 3.0f);
     }
 }

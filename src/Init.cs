@@ -390,7 +390,7 @@ public class Init : MonoBehaviour
 
     void initializeLAUNCHER(int level)
     {
-        float aspect = (float)Screen.width / (float)Screen.height;
+        float aspect = (float)Screen.width / Screen.height;
         float cameraWidth = Camera.main.orthographicSize * aspect;
 
         float rightX =  Random.Range(18 - cameraWidth, 18);

@@ -43,14 +43,14 @@ public class MissileLauncher : MonoBehaviour {
 				Vector3 initPos = transform.position;
 				initPos.x -= xchange + (i * 0.13f);
 				initPos.y += ychange;
-				missiles [i] = Instantiate (missilePrefab, initPos, myrotation) as GameObject;
+				missiles [i] = Instantiate (missilePrefab, initPos, myrotation);
 				missiles [i].GetComponent<Homing> ().player = player;
 
 			} else {
 				Vector3 initPos = transform.position;
 				initPos.x += xchange + ((i - 2) * 0.14f);
 				initPos.y += ychange;
-				missiles [i] = Instantiate (missilePrefab, initPos, myrotation) as GameObject;
+				missiles [i] = Instantiate (missilePrefab, initPos, myrotation);
 				missiles [i].GetComponent<Homing> ().player = player;
 			}
 
@@ -64,7 +64,7 @@ public class MissileLauncher : MonoBehaviour {
 	void Update () {
 
 		if (isDead) {
-			GameObject tempObj = Instantiate (expBig, transform.position, Quaternion.identity) as GameObject;
+			GameObject tempObj = Instantiate (expBig, transform.position, Quaternion.identity);
 			Destroy (gameObject);
 			Destroy (tempObj, 2.0f);
 		}

@@ -30,16 +30,16 @@ public class UIdragging : MonoBehaviour {
 
 		if (config == 1) {
 			
-			Vector2 newJoystick = new Vector2 ((float)PlayerPrefs.GetInt ("jx"), (float)PlayerPrefs.GetInt ("jy"));
+			Vector2 newJoystick = new Vector2 (PlayerPrefs.GetInt ("jx"), PlayerPrefs.GetInt ("jy"));
 			newJoystick = newJoystick + new Vector2 (-150f, 150f);
 			joystick.GetComponent<RectTransform> ().anchoredPosition = newJoystick;
 
 
-			Vector2 newBomb = new Vector2 ((float)PlayerPrefs.GetInt ("bx"), (float)PlayerPrefs.GetInt ("by"));
+			Vector2 newBomb = new Vector2 (PlayerPrefs.GetInt ("bx"), PlayerPrefs.GetInt ("by"));
 			bombDrop.GetComponent<RectTransform> ().anchoredPosition = newBomb;
 
 
-			Vector2 newSW = new Vector2 ((float)PlayerPrefs.GetInt ("sx"), (float)PlayerPrefs.GetInt ("sy"));
+			Vector2 newSW = new Vector2 (PlayerPrefs.GetInt ("sx"), PlayerPrefs.GetInt ("sy"));
 			shockwave.GetComponent<RectTransform> ().anchoredPosition = newSW;
 
 		}

@@ -26,7 +26,7 @@ public class enemyTankCollision : MonoBehaviour {
 			float tempSpeed = gameObject.GetComponent<pathMover> ().speed;
 			Vector3 pos = transform.position;
 			pos.z = -2;
-			GameObject tempBigExp = Instantiate (expBig, pos , Quaternion.identity) as GameObject;
+			GameObject tempBigExp = Instantiate (expBig, pos , Quaternion.identity);
 			gameObject.GetComponent<pathMover> ().deAcceleration = tempSpeed / 20;
 			Destroy (gameObject,1.0f);
 			Destroy (tempBigExp, 3.0f);

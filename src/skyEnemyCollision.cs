@@ -27,7 +27,7 @@ public class skyEnemyCollision : MonoBehaviour {
 	void OnTriggerEnter2D(){
 	
 		isDead = true;
-		GameObject tempObj = Instantiate (expBig, transform.position, Quaternion.identity) as GameObject;
+		GameObject tempObj = Instantiate (expBig, transform.position, Quaternion.identity);
 		Destroy (tempObj, 3.0f);
 	}
 }

@@ -42,7 +42,7 @@ public class tankBulletLauncher : MonoBehaviour
             {
                 GetComponent<AudioSource>().Play();
                 GameObject tempBullet;
-                tempBullet = (GameObject)Instantiate(bulletPrefab, transform.position + transform.up * 0.24f, getRot());
+                tempBullet = Instantiate(bulletPrefab, transform.position + transform.up * 0.24f, getRot());
                 tempBullet.GetComponent<Rigidbody2D>().velocity = getRot() * new Vector2(bulletSpeed, 0);
                 Destroy(tempBullet, 5);
                 coolDownTimer = fireDelay;

@@ -15,7 +15,7 @@ public class terrainCollision : MonoBehaviour
         spawnPositon.z = -1;
 
         GameObject tempExplosion;
-        tempExplosion = (GameObject)Instantiate(explosionPrefab, spawnPositon, spawnRotation);
+        tempExplosion = Instantiate(explosionPrefab, spawnPositon, spawnRotation);
         Destroy(tempExplosion, 1);
         return;
     }
