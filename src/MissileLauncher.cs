@@ -27,7 +27,7 @@ public class MissileLauncher : MonoBehaviour {
 	
 
 		float xchange = 0.365f;
-		float ychange = 0f + 0.37f;
+		float ychange = 0.37f;
 
 		missiles = new GameObject[numMissiles];
 		notFirstLaunch = PlayerPrefs.GetInt ("notFirstLaunch");

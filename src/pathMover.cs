@@ -20,8 +20,8 @@ public class pathMover : MonoBehaviour {
 	void FixedUpdate () {
 	
 
-		Vector3 v1 = transform.position - transform.right.normalized * 0.3f+ transform.up*0.3f; ;
-		Vector3 v2 = transform.position + transform.right.normalized * 0.3f+ transform.up*0.3f; ; 
+		Vector3 v1 = transform.position - transform.right.normalized * 0.3f+ transform.up*0.3f;
+		Vector3 v2 = transform.position + transform.right.normalized * 0.3f+ transform.up*0.3f;
 
 		int mask = LayerMask.NameToLayer("terrain");
 

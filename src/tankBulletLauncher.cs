@@ -30,7 +30,7 @@ public class tankBulletLauncher : MonoBehaviour
             return;
         }
 
-        Vector3 origin = transform.position + transform.up * 0.24f;;
+        Vector3 origin = transform.position + transform.up * 0.24f;
         int layerMask = LayerMask.NameToLayer("PlayerStuff");
 
         if (coolDownTimer <= 0)
@@ -42,7 +42,7 @@ public class tankBulletLauncher : MonoBehaviour
             {
                 GetComponent<AudioSource>().Play();
                 GameObject tempBullet;
-                tempBullet = Instantiate(bulletPrefab, transform.position + transform.up * 0.24f, getRot());
+                tempBullet = Instantiate(bulletPrefab, origin, getRot());
                 tempBullet.GetComponent<Rigidbody2D>().velocity = getRot() * new Vector2(bulletSpeed, 0);
                 Destroy(tempBullet, 5);
                 coolDownTimer = fireDelay;
@@ -81,7 +81,7 @@ public class tankBulletLauncher : MonoBehaviour
         Vector3 aimDir = tempPos + t * tempVel;
         aimDir.Normalize();
 
-        float angle = (180 / Mathf.PI) * Mathf.Atan2(aimDir.y, aimDir.x);
+        float angle = Mathf.Rad2Deg * Mathf.Atan2(aimDir.y, aimDir.x);
         Quaternion targetRotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
         return targetRotation;
     }

@@ -10,13 +10,11 @@ public class terrainCollision : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {        
-        Quaternion spawnRotation = Quaternion.identity;        
         Vector3 spawnPositon = other.transform.position;
         spawnPositon.z = -1;
 
         GameObject tempExplosion;
-        tempExplosion = Instantiate(explosionPrefab, spawnPositon, spawnRotation);
+        tempExplosion = Instantiate(explosionPrefab, spawnPositon, Quaternion.identity);
         Destroy(tempExplosion, 1);
-        return;
     }
 }
